@@ -70,8 +70,9 @@ public class Barcode128
 		List<int> values = new List<int> { 103 + (int)encoding };
 		if (encoding == BCEncoding.Code128C)
 		{
-			if (DigitRun(text, 0) < text.Length)
-				throw new ArgumentException("Code 128 C holds digits only, not '" + text[DigitRun(text, 0)] + "'");
+			int digits = DigitRun(text, 0);
+			if (digits < text.Length)
+				throw new ArgumentException("Code 128 C holds digits only, not '" + text[digits] + "'");
 			if (text.Length % 2 == 1)
 				throw new ArgumentException("Code 128 C holds digit pairs, '" + text + "' has an odd count of digits");
 			AddPairs(values, text, 0, text.Length);
