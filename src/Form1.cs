@@ -207,7 +207,9 @@ public class Form1 : Form
 
 		bc.BarWidth = 1;
 		bc.ShowString = chkStringa.Checked;
+		Image previous = PictureBox1.Image;
 		PictureBox1.Image = bc.DrawBarCode(TextBox1.Text);
+		previous?.Dispose();
 		txtCheckSum.Text = Conversions.ToString(bc.CheckSum);
 		txtCoded.Text = bc.EncodedString;
 		txtBinary.Text = bc.BinaryString;

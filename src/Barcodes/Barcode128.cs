@@ -59,7 +59,8 @@ public class Barcode128
 					g.FillRectangle(Brushes.Black, (10 + i) * BarWidth, 0, BarWidth, BarHeight);
 			if (ShowString)
 				using (Font font = new Font(FontFamily.GenericSansSerif, 10))
-					g.DrawString(text, font, Brushes.Black, new RectangleF(0, BarHeight, bmp.Width, 20), new StringFormat { Alignment = StringAlignment.Center });
+				using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center })
+					g.DrawString(text, font, Brushes.Black, new RectangleF(0, BarHeight, bmp.Width, 20), format);
 		}
 		return bmp;
 	}
