@@ -192,7 +192,6 @@ public class Form1 : Form
 	private void Button1_Click(object sender, EventArgs e)
 	{
 		Barcode128 bc;
-		bc = null;
 
 		// Variant is chosen by matching the combo's display text, so renaming an item silently
 		// makes the click do nothing; index 0 is a placeholder that returns without drawing.
@@ -213,7 +212,6 @@ public class Form1 : Form
 		txtCheckSum.Text = Conversions.ToString(bc.CheckSum);
 		txtCoded.Text = bc.EncodedString;
 		txtBinary.Text = bc.BinaryString;
-		bc = null;
 	}
 
 	private void Form1_Load(object sender, EventArgs e)
