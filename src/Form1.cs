@@ -222,10 +222,9 @@ public class Form1 : Form
 
 	private void ComboBox1_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		// Reads the sender's Text late-bound and compares it to the Code 128 C label; in that mode
-		// number compression is forced off and the box is locked, since Button1_Click always
-		// passes false for C anyway.
-		if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(sender, null, "text", new object[] {}, null, null, null), "Codice 128 C", false))
+		// For the Code 128 C label number compression is forced off and the box is locked, since
+		// Button1_Click always passes false for C anyway.
+		if (((ComboBox)sender).Text == "Codice 128 C")
 		{
 			chkCompress.Checked = false;
 			chkCompress.Enabled = false;
